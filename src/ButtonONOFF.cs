@@ -68,10 +68,9 @@ public class ButtonONOFF : MonoBehaviour
     }
     void OnTriggerExit2D(Collider2D other)
     {
-        // Any collider leaving snaps the button back, but only the player clears touching, so a
-        // cube leaving keeps the door open.
+        // Any collider leaving snaps the button back; the player or a cube leaving clears touching.
         this.transform.position = v3;
-        if (other.tag == "Player")
+        if (other.tag == "Player" || other.tag == "cube")
         {
             this.touching = false;
         }

@@ -82,6 +82,9 @@ public class LevelTests
     {
         level.Play("wait", 200);
         Assert.Equal(27f, Position(level.sideDoor).x, 1);
+        level.cube.transform.position = new(17, 0.25f, 0);
+        level.Play("wait", 200);
+        Assert.Equal(24f, Position(level.sideDoor).x, 1);
     }
 
     [Fact]
