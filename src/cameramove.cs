@@ -19,9 +19,9 @@ public class cameramove : MonoBehaviour
         // Skipped when no object tagged Player was found at start.
         if (target)
         {
-            Vector3 posNoZ = transform.position;
+            Vector3 posNoZ = transform.position - offset;
             // Camera z is matched to the target so the distance is planar and the camera keeps its
-            // own depth.
+            // own depth; it settles at the target plus the offset.
             posNoZ.z = target.transform.position.z;
 
             Vector3 targetDirection = (target.transform.position - posNoZ);
@@ -32,7 +32,7 @@ public class cameramove : MonoBehaviour
             targetPos = transform.position + (targetDirection.normalized * interpVelocity * Time.deltaTime);
             // Blending a quarter of the way each step adds extra smoothing on top of the speed
             // scaling.
-            transform.position = Vector3.Lerp(transform.position, targetPos + offset, 0.25f);
+            transform.position = Vector3.Lerp(transform.position, targetPos, 0.25f);
 
         }
 

@@ -101,11 +101,12 @@ public class LevelTests
     [Fact]
     public void CameraSettlesAboveThePlayer()
     {
+        level.camera.GetComponent<cameramove>().offset = new(0, 0.3f, -5);
         level.Play("right", 60);
         level.Play("wait", 200);
         Vector3 player = Position(level.player), camera = Position(level.camera);
         Assert.Equal(player.x, camera.x, 2);
-        Assert.Equal(player.y + 1, camera.y, 2);
+        Assert.Equal(player.y + 0.3f, camera.y, 2);
         Assert.Equal(-10f, camera.z);
     }
 }
