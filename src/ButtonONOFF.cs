@@ -10,27 +10,27 @@ public class ButtonONOFF : MonoBehaviour
     protected bool touching;
     protected bool open;
     protected bool close = true;
-    protected Vector3 v3;
-    protected Vector3 doorv3;
+    protected Vector3 restPosition;
+    protected Vector3 doorRestPosition;
     public Rigidbody2D door;
     public bool X=false;
 
     // Start is called before the first frame update
     void Start()
     {
-        v3 = this.transform.position;
+        restPosition = this.transform.position;
         // Door's rest position, the lower bound for closing and the base of the opLo travel limit.
-        doorv3 = door.transform.position;
+        doorRestPosition = door.transform.position;
     }
 
     void FixedUpdate()
     {
         // Door rises one unit per second until it is opLo above its rest position, 3 units by
         // default.
-        if (this.open == true && door.position.y < (doorv3.y + opLo) && this.touching == true && this.X == false) { 
+        if (this.open == true && door.position.y < (doorRestPosition.y + opLo) && this.touching == true && this.X == false) { 
         door.transform.Translate(Vector2.up * Time.deltaTime);
         }
-        else if (this.open == true && door.position.x < (doorv3.x + opLo) && this.touching == true && this.X == true)
+        else if (this.open == true && door.position.x < (doorRestPosition.x + opLo) && this.touching == true && this.X == true)
         {
             door.transform.Translate(Vector2.up * Time.deltaTime);
         }
@@ -42,11 +42,11 @@ public class ButtonONOFF : MonoBehaviour
             this.close = true;
         }
 
-        if (this.close == true && door.position.y > (doorv3.y) && this.touching == false && this.X == false)
+        if (this.close == true && door.position.y > (doorRestPosition.y) && this.touching == false && this.X == false)
         {
             door.transform.Translate(Vector2.down * Time.deltaTime);
         }
-        else if (this.close == true && door.position.x > (doorv3.x) && this.touching == false && this.X == true)
+        else if (this.close == true && door.position.x > (doorRestPosition.x) && this.touching == false && this.X == true)
         {
             door.transform.Translate(Vector2.down * Time.deltaTime);
         }
@@ -59,7 +59,7 @@ public class ButtonONOFF : MonoBehaviour
         if (other.tag == "Player" || other.tag == "cube")
         {
             // Button sinks at most 0.3 units below its rest height.
-            if (this.transform.position.y > v3.y-0.3f)
+            if (this.transform.position.y > restPosition.y-0.3f)
             {
                 this.transform.Translate(Vector2.down * Time.deltaTime);
                 this.touching = true;
@@ -69,7 +69,7 @@ public class ButtonONOFF : MonoBehaviour
     void OnTriggerExit2D(Collider2D other)
     {
         // Any collider leaving snaps the button back; the player or a cube leaving clears touching.
-        this.transform.position = v3;
+        this.transform.position = restPosition;
         if (other.tag == "Player" || other.tag == "cube")
         {
             this.touching = false;
